@@ -1,7 +1,6 @@
 // Stand-in for the part of Mono's WCF JSON formatter that fails on this operation (wrapped request parameters, out parameters):
 // reads the wrapped JSON request's parameters by name and writes the out parameters as one JSON object named by parameter.
 using System;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Runtime.Serialization.Json;
