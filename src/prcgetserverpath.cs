@@ -82,7 +82,7 @@ namespace GeneXus.Programs {
          else
          {
             AV10LastIndex = (short)(StringUtil.StringSearchRev( AV9Directory, System.IO.Path.DirectorySeparatorChar.ToString(), -1));
-            AV12ServerPath = StringUtil.Substring( AV9Directory, 1, (int)(AV10LastIndex));
+            AV12ServerPath = StringUtil.Substring( AV9Directory, 1, AV10LastIndex);
             cleanup();
          }
       }
@@ -106,7 +106,6 @@ namespace GeneXus.Programs {
          AV8Dir = new GxDirectory(context.GetPhysicalPath());
          AV15Pgmname = "";
          AV9Directory = "";
-         AV15Pgmname = "prcGetServerPath";
          AV15Pgmname = "prcGetServerPath";
          context.Gx_err = 0;
       }
