@@ -18,7 +18,6 @@ namespace GeneXus.Programs {
       bool AV10LogInSuccessful ;
       bool n152SecUserPadre ;
       bool AV17Aceptacion ;
-      bool GXt_boolean2 ;
       String AV8SecUserName ;
       String AV9SecUserPassword ;
       String A150SecUserPassword ;
@@ -46,7 +45,6 @@ namespace GeneXus.Programs {
       GXBaseCollection<SdtMessages_Message> AV18Messages ;
       GeneXus.Programs.wwpbaseobjects.SdtWWPContext AV14WWPContext ;
       SdtSDTInfoCorredores AV15SDTInfoCorredores ;
-      SdtSDTInfoCorredores GXt_SdtSDTInfoCorredores1 ;
       SdtMessages_Message AV19Message ;
       public prcloginsd( )
       {
@@ -175,9 +173,7 @@ namespace GeneXus.Programs {
             new GeneXus.Programs.wwpbaseobjects.setwwpcontext(context ).execute( AV14WWPContext) ;
             if ( 0 == AV13SecUserPadre )
             {
-               GXt_SdtSDTInfoCorredores1 = AV15SDTInfoCorredores;
-               new prcinfocorredor(context ).execute( AV8SecUserName, out  GXt_SdtSDTInfoCorredores1) ;
-               AV15SDTInfoCorredores = GXt_SdtSDTInfoCorredores1;
+               new prcinfocorredor(context ).execute( AV8SecUserName, out  AV15SDTInfoCorredores) ;
             }
             else
             {
@@ -192,9 +188,7 @@ namespace GeneXus.Programs {
                   if (true) break;
                }
                pr_default.close(1);
-               GXt_SdtSDTInfoCorredores1 = AV15SDTInfoCorredores;
-               new prcinfocorredor(context ).execute( AV20auxSecUserName, out  GXt_SdtSDTInfoCorredores1) ;
-               AV15SDTInfoCorredores = GXt_SdtSDTInfoCorredores1;
+               new prcinfocorredor(context ).execute( AV20auxSecUserName, out  AV15SDTInfoCorredores) ;
             }
             if ( AV11SecUserId != 1 )
             {
@@ -207,9 +201,7 @@ namespace GeneXus.Programs {
                }
                else
                {
-                  GXt_boolean2 = AV17Aceptacion;
-                  new prcvalidaraceptacion(context ).execute( AV11SecUserId, out  GXt_boolean2) ;
-                  AV17Aceptacion = GXt_boolean2;
+                  new prcvalidaraceptacion(context ).execute( AV11SecUserId, out  AV17Aceptacion) ;
                }
             }
          }
@@ -254,7 +246,6 @@ namespace GeneXus.Programs {
          P005O3_A141SecUserId = new short[1] ;
          P005O3_A149SecUserName = new String[] {""} ;
          AV20auxSecUserName = "";
-         GXt_SdtSDTInfoCorredores1 = new SdtSDTInfoCorredores(context);
          AV19Message = new SdtMessages_Message(context);
          pr_default = new DataStoreProvider(context, new prcloginsd__default(),
             new Object[][] {
