@@ -36,8 +36,8 @@ namespace GeneXus.Programs {
        }
        prcloginsd worker = new GeneXus.Programs.prcloginsd(context) ;
        worker.IsMain = RunAsMain ;
-		SdtSDTInfoCorredores secInfoCorredor = SDTInfoCorredores.sdt;
-		GeneXus.Utils.GXBaseCollection<GeneXus.Utils.SdtMessages_Message> secMessages = new GeneXus.Utils.GXBaseCollection<GeneXus.Utils.SdtMessages_Message>();
+		SdtSDTInfoCorredores secInfoCorredor;
+		GeneXus.Utils.GXBaseCollection<GeneXus.Utils.SdtMessages_Message> secMessages;
 		worker.execute(SecUserName, SecUserPassword, out  secInfoCorredor, out Aceptacion, out SecUserId, out SecUserPadre, out  secMessages);
 				worker.cleanup();
       SDTInfoCorredores = new SdtSDTInfoCorredores_RESTInterface(secInfoCorredor); 

@@ -45,10 +45,6 @@ namespace GeneXus.Utils {
 
    public class GXBaseCollection<T> : List<T>
    {
-      public GXBaseCollection( )
-      {
-      }
-
       public GXBaseCollection( IGxContext context , String name , String nameSpace )
       {
       }
